@@ -10,11 +10,9 @@ namespace Qualerex.MassScheduling.Filters
     using Qualerex.MassScheduling.Services.Interface;
     using Infragistics.Win;
     using Infragistics.Win.UltraWinToolTip;
-    using Velneto.RISr2.Datastore.WebReference.MassSchedulingFilterGroups;
-    using Velneto.RISr2.r2Common;
+    using static Velneto.RISr2.Datastore.WebReference.MassSchedulingFilterGroups;
     using Velneto.RISr2.r2Common.Controls;
     using Velneto.RISr2.r2Common.ControlIntercept;
-    using Velneto.RISr2.r2Common.Interfaces;
     using Velneto.RISr2.r2Common.Utils;
     using Microsoft.Practices.CompositeUI;
     using Microsoft.Practices.CompositeUI.SmartParts;

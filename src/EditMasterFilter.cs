@@ -5,7 +5,7 @@ using Microsoft.Practices.ObjectBuilder;
 using Velneto.RISr2.r2Common.Controls;
 using Velneto.RISr2.r2Common.Utils;
 using Velneto.RISr2.r2Common.ControlIntercept;
-using Velneto.RISr2.Datastore.WebReference.MassSchedulingFilterGroups;
+using static Velneto.RISr2.Datastore.WebReference.MassSchedulingFilterGroups;
 
 namespace Qualerex.MassScheduling.Filters
 {

@@ -1,4 +1,3 @@
-using Velneto.RISr2.r2Common;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using System;
@@ -9,7 +8,6 @@ using Qualerex.MassScheduling.Common;
 using Qualerex.CompositeUI.Common;
 using System.Xml.Linq;
 using Infragistics.Win;
-using r2DynamicSearch;
 using r2DynamicSearch.Filters;
 using System.Linq;
 using Microsoft.Practices.ObjectBuilder;

@@ -1,10 +1,7 @@
 using Qualerex.MassScheduling.Common;
 using Qualerex.MassScheduling.Services.Interface;
-using Velneto.RISr2.Core.Common;
 using Velneto.RISr2.Datastore.WebReference;
 using Microsoft.Practices.CompositeUI;
-using Microsoft.Practices.CompositeUI.EventBroker;
-using Microsoft.Practices.CompositeUI.Utility;
 using r2DynamicSearch.Filters;
 using System;
 using System.Collections.Generic;

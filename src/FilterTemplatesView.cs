@@ -6,21 +6,14 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.Commands;
-using Microsoft.Practices.CompositeUI.Configuration;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
-using Velneto.RISr2.RISr2DS;
 using Velneto.RISr2.Datastore.WebReference;
-using Velneto.RISr2.r2Common.Dispatching;
 
-using Qualerex.MassScheduling.Services;
 using Qualerex.MassScheduling.Common;
 using Velneto.RISr2.r2Common.Utils;
 using Velneto.RISr2.r2Common.Controls;
-using Velneto.RISr2.r2Common;
 using Velneto.RISr2.r2Common.ControlIntercept;
-using Velneto.RISr2.r2Common.GridControls;
-using Velneto.RISr2.r2DS;
 using Velneto.RISr2.r2Common.Login;
 
 namespace Qualerex.MassScheduling.Filters

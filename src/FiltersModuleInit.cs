@@ -1,7 +1,5 @@
 using Qualerex.MassScheduling.Common;
-using Velneto.RISr2.Core.Common;
 using Microsoft.Practices.CompositeUI;
-using Microsoft.Practices.CompositeUI.Services;
 using System.Windows.Forms;
 
 namespace Qualerex.MassScheduling.Filters

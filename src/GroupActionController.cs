@@ -1,9 +1,6 @@
 using Qualerex.MassScheduling.Common;
-using Velneto.RISr2.Core.Common;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.Commands;
-using Microsoft.Practices.CompositeUI.Services;
-using Microsoft.Practices.CompositeUI.WinForms;
 using System;
 
 namespace Qualerex.MassScheduling.Filters

@@ -1,4 +1,3 @@
-using Velneto.RISr2.Lib;
 using Qualerex.MassScheduling.Services.Interface;
 using System;
 using System.Collections.Generic;
@@ -6,15 +5,11 @@ using System.Linq;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.ObjectBuilder;
 using Velneto.RISr2.Datastore.WebReference;
-using Velneto.RISr2.Datastore.FileUtilities;
 using Velneto.RISr2.Datastore;
 using System.Data;
 using Qualerex.CompositeUI.Common;
 using Qualerex.MassScheduling.Common;
-using Velneto.RISr2.Lib.Logging;
 using System.Globalization;
-using Qualerex.CompositeUI.Common.WinControls;
-using Qualerex.CompositeUI.Common.Utils;
 
 
 namespace Qualerex.MassScheduling.Filters
