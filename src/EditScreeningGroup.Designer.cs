@@ -44,6 +44,8 @@ namespace Qualerex.MassScheduling.Filters
             this.pnlMainControls = new System.Windows.Forms.Panel();
             this.btnClose = new System.Windows.Forms.Button();
             this.btnFormAction = new System.Windows.Forms.Button();
+            this.btnOpenMasterFilters = new System.Windows.Forms.Button();
+            this.btnOpenTemplates = new System.Windows.Forms.Button();
             this.ultraToolTipManager = new Infragistics.Win.UltraWinToolTip.UltraToolTipManager(this.components);
             this.gpScreeningGroupFilters.SuspendLayout();
             this.pnlMainControls.SuspendLayout();
@@ -201,6 +203,28 @@ namespace Qualerex.MassScheduling.Filters
             this.btnFormAction.UseVisualStyleBackColor = true;
             this.btnFormAction.Click += new System.EventHandler(this.btnFormAction_Click);
             // 
+            // btnOpenMasterFilters
+            // 
+            this.btnOpenMasterFilters.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnOpenMasterFilters.Location = new System.Drawing.Point(19, 576);
+            this.btnOpenMasterFilters.Name = "btnOpenMasterFilters";
+            this.btnOpenMasterFilters.Size = new System.Drawing.Size(100, 23);
+            this.btnOpenMasterFilters.TabIndex = 200;
+            this.btnOpenMasterFilters.Text = "Master Filters";
+            this.btnOpenMasterFilters.UseVisualStyleBackColor = true;
+            this.btnOpenMasterFilters.Click += new System.EventHandler(this.btnOpenMasterFilters_Click);
+            // 
+            // btnOpenTemplates
+            // 
+            this.btnOpenTemplates.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnOpenTemplates.Location = new System.Drawing.Point(125, 576);
+            this.btnOpenTemplates.Name = "btnOpenTemplates";
+            this.btnOpenTemplates.Size = new System.Drawing.Size(100, 23);
+            this.btnOpenTemplates.TabIndex = 201;
+            this.btnOpenTemplates.Text = "Templates";
+            this.btnOpenTemplates.UseVisualStyleBackColor = true;
+            this.btnOpenTemplates.Click += new System.EventHandler(this.btnOpenTemplates_Click);
+            // 
             // ultraToolTipManager
             // 
             this.ultraToolTipManager.ContainingControl = this;
@@ -212,6 +236,8 @@ namespace Qualerex.MassScheduling.Filters
             this.ClientSize = new System.Drawing.Size(439, 601);
             this.Controls.Add(this.btnClose);
             this.Controls.Add(this.btnFormAction);
+            this.Controls.Add(this.btnOpenMasterFilters);
+            this.Controls.Add(this.btnOpenTemplates);
             this.Controls.Add(this.gpScreeningGroupFilters);
             this.Controls.Add(this.lblScreenGroupTemplate);
             this.Controls.Add(this.lblScreeningGroupRroundNumber);
@@ -250,6 +276,8 @@ namespace Qualerex.MassScheduling.Filters
         private System.Windows.Forms.Panel pnlMainControls;
         private System.Windows.Forms.Button btnClose;
         private System.Windows.Forms.Button btnFormAction;
+        private System.Windows.Forms.Button btnOpenMasterFilters;
+        private System.Windows.Forms.Button btnOpenTemplates;
         private System.Windows.Forms.TableLayoutPanel pnlScreenGroupFilters;
         private Infragistics.Win.UltraWinToolTip.UltraToolTipManager ultraToolTipManager;
     }
