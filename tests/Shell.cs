@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using FiltersBackEnd;
+using Microsoft.Practices.CompositeUI;
+using Microsoft.Practices.CompositeUI.Commands;
+using Qualerex.CompositeUI.Common;
+using Qualerex.MassScheduling.Common;
+using Qualerex.MassScheduling.Filters;
+using Qualerex.MassScheduling.Services.Interface;
+using Velneto.RISr2.Datastore;
+using Velneto.RISr2.Datastore.WebReference;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Filters.Tests
+{
+    /// <summary>
+    /// The root work item as the example shell sets it up, on a fresh copy of the seed data, with
+    /// the module loaded and the shell's own commands recorded.
+    /// </summary>
+    public class Shell
+    {
+        public Shell(decimal groupTypeKey = 1)
+        {
+            MassScreeningType groupTypes = new MassScreeningType();
+            RISDataStore.getInstance().loadLookupTable(groupTypes);
+            GroupType = (MassScreeningType.MASS_SCREENING_GROUP_TYPERow)groupTypes.MASS_SCREENING_GROUP_TYPE.Rows.Find(groupTypeKey);
+            Root.Services.Add<IFilterData>(BackEnd);
+            Root.Services.Add<IAdminGroupsService>(BackEnd);
+            Root.State["ScreeningGroupTypeKey"] = GroupType.SCREENING_GROUP_TYPE_KEY;
+            Root.State["ScreeningGroupTypeRow"] = GroupType;
+            Commands = Root.Items.AddNew<ShellCommands>();
+            Root.Items.AddNew<FiltersModuleInit>().Load();
+        }
+
+        public WorkItem Root { get; } = new WorkItem();
+        public FilterDataService BackEnd { get; } = new FilterDataService();
+        public MassScreeningType.MASS_SCREENING_GROUP_TYPERow GroupType { get; }
+        public ShellCommands Commands { get; }
+
+        public void Execute(string command, EventArgs e)
+        {
+            CustomCommandHelper.Execute(Root.Commands[command], e);
+        }
+
+        public MassSchedulingFilterGroups Stored => BackEnd.GetFilterGroupsByType(GroupType.SCREENING_GROUP_TYPE_KEY);
+    }
+
+    public class ShellCommands
+    {
+        public List<DistributeMassCallInLettersEventArgs> Distributions { get; } = new List<DistributeMassCallInLettersEventArgs>();
+        public List<ScreeningGroupEventArgs> Renames { get; } = new List<ScreeningGroupEventArgs>();
+
+        [CommandHandler("DistributeMassReportsCommand")]
+        public void DistributeMassReports(object sender, EventArgs e)
+        {
+            Distributions.Add((DistributeMassCallInLettersEventArgs)e);
+            ((DistributeMassCallInLettersEventArgs)e).Distributed = true;
+        }
+
+        [CommandHandler("ChangeSGNameinUnscheduledViewCommand")]
+        public void ChangeSGNameinUnscheduledView(object sender, EventArgs e)
+        {
+            Renames.Add((ScreeningGroupEventArgs)e);
+        }
+    }
+
+    /// <summary>
+    /// Acts as the user on the modal windows a call opens: each step waits until the top window
+    /// is one it accepts, then acts on it.
+    /// </summary>
+    public static class User
+    {
+        public static void Run(Action call, params Func<Form, bool>[] steps)
+        {
+            Queue<Func<Form, bool>> pending = new Queue<Func<Form, bool>>(steps);
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Visible);
+                    if (top != null && pending.Count > 0 && pending.Peek()(top))
+                    {
+                        pending.Dequeue();
+                    }
+                };
+                timer.Start();
+                call();
+            }
+            Assert.Empty(pending);
+        }
+
+        /// <summary>Clicks the button with that text in the window with that title.</summary>
+        public static Func<Form, bool> Click(string title, string button)
+        {
+            return form =>
+            {
+                Button found = form.Text == title ? Find<Button>(form, b => b.Text == button) : null;
+                found?.PerformClick();
+                return found != null;
+            };
+        }
+
+        /// <summary>Acts on a window of that type.</summary>
+        public static Func<Form, bool> On<TForm>(Action<TForm> act) where TForm : Form
+        {
+            return form =>
+            {
+                if (form is TForm typed)
+                {
+                    act(typed);
+                }
+                return form is TForm;
+            };
+        }
+
+        public static TControl Find<TControl>(Control parent, Func<TControl, bool> match) where TControl : Control
+        {
+            return parent.Controls.Cast<Control>().Select(child => child as TControl != null && match((TControl)child) ? (TControl)child : Find(child, match)).FirstOrDefault(found => found != null);
+        }
+
+        public static TControl Named<TControl>(Control parent, string name) where TControl : Control
+        {
+            return (TControl)parent.Controls.Find(name, true).Single();
+        }
+    }
+}
