@@ -395,10 +395,10 @@ namespace Qualerex.MassScheduling.Filters
             // DialogResult None keeps the dialog open.
             if (SaveTemplate() != -1)
             {
-                this.DialogResult = DialogResult.OK;
                 // This flag lets FormClosing skip the unsaved-changes prompt once, when the Save
-                // click closes the form.
+                // click closes the form, so it is set before the result.
                 saved = true;
+                this.DialogResult = DialogResult.OK;
             }
             else
             {

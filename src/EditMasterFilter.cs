@@ -103,9 +103,8 @@ namespace Qualerex.MassScheduling.Filters
                 FiltersWorkItem.Logger.Debug(string.Format("EditMasterFilter InitData. MM_MASTER_FILTER_KEY = {0}",
                                                                             dr != null ? dr.MM_MASTER_FILTER_KEY : -1));
 
-            // Save closes with OK and Close with Cancel without any click-handler code; the
-            // closing handler still decides whether the close goes ahead.
-            btnSave.DialogResult = DialogResult.OK;
+            // Close closes with Cancel without any click-handler code; the closing handler still
+            // decides whether the close goes ahead. Save sets OK itself once the filter is stored.
             btnClose.DialogResult = DialogResult.Cancel;
 
             this.labelMessage.Visible = false;
@@ -152,9 +151,6 @@ namespace Qualerex.MassScheduling.Filters
             if (FiltersWorkItem.Logger.IsDebugEnabled)
                 FiltersWorkItem.Logger.Debug(string.Format("EditMasterFilter SaveMasterFilter."));
 
-            // Setting DialogResult on a modal form closes it once the current handler returns,
-            // unless a caller resets it.
-            this.DialogResult = DialogResult.OK;
             // The presenter gets the original row, or null for a new filter, together with the
             // edited values; the returned key replaces EditedFilterKey, with -1 read as failure by
             // both callers.
@@ -167,12 +163,12 @@ namespace Qualerex.MassScheduling.Filters
             if (FiltersWorkItem.Logger.IsDebugEnabled)
                 FiltersWorkItem.Logger.Debug(string.Format("EditMasterFilter btnSaveMasterFilter_Click"));
 
-            // SaveMasterFilter always sets DialogResult to OK first, which would close the dialog;
-            // on a -1 key it is put back to None so the form stays open.
+            // OK closes the dialog, so the flag is set first for the closing handler; on a -1 key
+            // the result is None so the form stays open.
             if (SaveMasterFilter() != -1)
             {
-                this.DialogResult = DialogResult.OK;
                 saved = true;
+                this.DialogResult = DialogResult.OK;
             }
             else
             {
