@@ -70,21 +70,29 @@ namespace Filters.Tests
 
     /// <summary>
     /// Acts as the user on the modal windows a call opens: each step waits until the top window
-    /// is one it accepts, then acts on it.
+    /// is one it matches, then acts on it; a step may open further windows for the next steps.
     /// </summary>
     public static class User
     {
-        public static void Run(Action call, params Func<Form, bool>[] steps)
+        public class Step
         {
-            Queue<Func<Form, bool>> pending = new Queue<Func<Form, bool>>(steps);
+            public Func<Form, bool> Matches;
+            public Action<Form> Act;
+        }
+
+        public static void Run(Action call, params Step[] steps)
+        {
+            Queue<Step> pending = new Queue<Step>(steps);
             using (Timer timer = new Timer { Interval = 50 })
             {
                 timer.Tick += (sender, e) =>
                 {
                     Form top = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Visible);
-                    if (top != null && pending.Count > 0 && pending.Peek()(top))
+                    if (top != null && pending.Count > 0 && pending.Peek().Matches(top))
                     {
-                        pending.Dequeue();
+                        // Acted on after the tick returns, so a window the act opens gets ticks too.
+                        Step step = pending.Dequeue();
+                        top.BeginInvoke(new Action(() => step.Act(top)));
                     }
                 };
                 timer.Start();
@@ -93,33 +101,43 @@ namespace Filters.Tests
             Assert.Empty(pending);
         }
 
-        /// <summary>Clicks the button with that text in the window with that title.</summary>
-        public static Func<Form, bool> Click(string title, string button)
+        public static Step On<TForm>(Action<TForm> act) where TForm : Form
         {
-            return form =>
+            return new Step { Matches = form => form is TForm, Act = form => act((TForm)form) };
+        }
+
+        /// <summary>Clicks the button with that text in the window with that title.</summary>
+        public static Step Click(string title, string button)
+        {
+            return new Step { Matches = form => form.Text == title && Button(form, button) != null, Act = form => Button(form, button).PerformClick() };
+        }
+
+        /// <summary>Answers the message that contains the text with the button.</summary>
+        public static Step Answer(string text, string button)
+        {
+            return new Step
             {
-                Button found = form.Text == title ? Find<Button>(form, b => b.Text == button) : null;
-                found?.PerformClick();
-                return found != null;
+                Matches = form => Find<Label>(form, label => label.Text.Contains(text)) != null && Button(form, button) != null,
+                Act = form => Button(form, button).PerformClick(),
             };
         }
 
-        /// <summary>Acts on a window of that type.</summary>
-        public static Func<Form, bool> On<TForm>(Action<TForm> act) where TForm : Form
+        public static Button Button(Control parent, string text)
         {
-            return form =>
-            {
-                if (form is TForm typed)
-                {
-                    act(typed);
-                }
-                return form is TForm;
-            };
+            return Find<Button>(parent, button => button.Text == text);
         }
 
         public static TControl Find<TControl>(Control parent, Func<TControl, bool> match) where TControl : Control
         {
-            return parent.Controls.Cast<Control>().Select(child => child as TControl != null && match((TControl)child) ? (TControl)child : Find(child, match)).FirstOrDefault(found => found != null);
+            foreach (Control child in parent.Controls)
+            {
+                TControl found = child is TControl typed && match(typed) ? typed : Find(child, match);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
         }
 
         public static TControl Named<TControl>(Control parent, string name) where TControl : Control
