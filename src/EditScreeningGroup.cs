@@ -908,8 +908,8 @@ namespace Qualerex.MassScheduling.Filters
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             // A close without a successful save leaves GroupUpdated false for the caller. Both
-            // successful save paths set OK before closing.
-            if (this.DialogResult == DialogResult.Cancel)
+            // successful save paths set OK before closing; Mono has not yet set Cancel here.
+            if (this.DialogResult != DialogResult.OK)
             {
                 _screenGroupEventArgs.GroupUpdated = false;
             }
