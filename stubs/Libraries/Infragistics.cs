@@ -371,8 +371,8 @@ namespace Infragistics.Win.UltraWinGrid
     }
 
     /// <summary>
-    /// A read-only, single-row-select grid over a DataGridView. Setting DataSource binds it and
-    /// raises InitializeLayout with the bound columns.
+    /// A read-only, single-row-select grid over a DataGridView. Setting DataSource binds it;
+    /// InitializeLayout is raised with the bound columns after each binding.
     /// </summary>
     public class UltraGrid : UserControl, ISupportInitialize
     {
@@ -392,6 +392,8 @@ namespace Infragistics.Win.UltraWinGrid
             DisplayLayout = new UltraGridLayout(this);
             Rows = new RowsCollection(this);
             Selected = new Selected(this);
+            // Raised after each binding, as the DataGridView makes its columns anew when it is shown.
+            View.DataBindingComplete += (sender, e) => InitializeLayout?.Invoke(this, new InitializeLayoutEventArgs(DisplayLayout));
             View.CurrentCellChanged += (sender, e) => AfterRowActivate?.Invoke(this, EventArgs.Empty);
             View.SelectionChanged += (sender, e) => AfterSelectChange?.Invoke(this, new AfterSelectChangeEventArgs());
             View.CellDoubleClick += (sender, e) =>
@@ -416,11 +418,7 @@ namespace Infragistics.Win.UltraWinGrid
         public object DataSource
         {
             get { return View.DataSource; }
-            set
-            {
-                View.DataSource = value;
-                InitializeLayout?.Invoke(this, new InitializeLayoutEventArgs(DisplayLayout));
-            }
+            set { View.DataSource = value; }
         }
 
         public UltraGridRow ActiveRow
