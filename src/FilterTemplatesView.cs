@@ -226,10 +226,10 @@ namespace Qualerex.MassScheduling.Filters
         private void FilterTemplatesView_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (FiltersWorkItem.Logger.IsDebugEnabled) FiltersWorkItem.Logger.Debug(string.Format("FilterTemplatesView FormClosing"));
-            // Closing only hides the form and cancels the close, so the same instance and its grid
-            // state can be shown again.
+            // Closing only hides the form, so the same instance and its grid state can be shown
+            // again. The close is not cancelled: Mono enables the caller's forms again only once
+            // a dialog has closed.
             Hide();
-            e.Cancel = true;
         }
 
         #endregion Form handling

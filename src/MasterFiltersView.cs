@@ -14,7 +14,8 @@ using Velneto.RISr2.r2Common.Utils;
 namespace Qualerex.MassScheduling.Filters
 {
     /// <summary>
-    /// Mass Screening Management - Master Filters View
+    /// Mass Screening Management - Master Filters View. Closing the dialog only hides it, so the
+    /// same instance is shown again.
     /// </summary>
     [SmartPart]
     public class MasterFiltersView : Form, ISmartPartInfoProvider, IMasterFilterView
@@ -204,16 +205,6 @@ namespace Qualerex.MassScheduling.Filters
 
         #region Form handling
 
-        /// <summary>
-        /// Form is hidden instead of closed
-        /// </summary>
-        private void MasterFiltersView_FormClosing(object sender, FormClosingEventArgs e)
-        {
-            if (FiltersWorkItem.Logger.IsDebugEnabled) FiltersWorkItem.Logger.Debug("MasterFiltersView FormClosing");
-            Hide();
-            e.Cancel = true;
-        }
-
         private void MasterFiltersView_Load(object sender, EventArgs e)
         {
             AuthorizationManager.Register(this);
@@ -378,7 +369,6 @@ namespace Qualerex.MassScheduling.Filters
             this.Name = "MasterFiltersView";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Master Filters";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MasterFiltersView_FormClosing);
             this.Load += new System.EventHandler(this.MasterFiltersView_Load);
             this.panel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
