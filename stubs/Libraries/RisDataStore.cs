@@ -36,18 +36,17 @@ namespace Velneto.RISr2.Datastore.WebReference
         /// <summary>The data file: the FILTERS_DATA_FILE environment variable, else SeedData.xml beside the program.</summary>
         public static string DataFile => Environment.GetEnvironmentVariable("FILTERS_DATA_FILE") ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SeedData.xml");
 
-        /// <summary>Fills each table of the data set with the lookup rows of the same name.</summary>
+        /// <summary>
+        /// Merges the lookup rows of the same name into each table of the data set, by key, so
+        /// rows loaded before stay in their table.
+        /// </summary>
         public void loadLookupTable(DataSet dataSet)
         {
             foreach (DataTable table in dataSet.Tables)
             {
-                table.Clear();
                 foreach (DataSet lookup in lookupTables.Where(lookup => lookup.Tables.Contains(table.TableName)))
                 {
-                    foreach (DataRow row in lookup.Tables[table.TableName].Rows)
-                    {
-                        table.ImportRow(row);
-                    }
+                    table.Merge(lookup.Tables[table.TableName]);
                 }
             }
         }
