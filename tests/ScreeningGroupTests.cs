@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Qualerex.MassScheduling.Common;
 using Qualerex.MassScheduling.Filters;
+using Infragistics.Win.UltraWinGrid;
 using r2DynamicSearch.Controls;
 using Velneto.RISr2.Datastore.WebReference;
 using Xunit;
@@ -41,6 +42,7 @@ namespace Filters.Tests
                 User.On<EditScreeningGroup>(form =>
                 {
                     User.Named<TextBox>(form, "txtScreeningGroupName").Text = "Springfield women";
+                    FieldBox(form, "GENDER").Text = "F";
                     FieldBox(form, "CITY").Text = "Springfield";
                     User.Named<Button>(form, "btnFormAction").PerformClick();
                 }),
@@ -64,6 +66,7 @@ namespace Filters.Tests
                 User.On<EditScreeningGroup>(form =>
                 {
                     User.Named<TextBox>(form, "txtScreeningGroupName").Text = "All women";
+                    FieldBox(form, "GENDER").Text = "F";
                     User.Named<Button>(form, "btnFormAction").PerformClick();
                 }),
                 User.Answer("6 patients, 2 of them already belong", "Yes, exclude duplicates"));
@@ -103,6 +106,47 @@ namespace Filters.Tests
 
             Assert.False(args.GroupUpdated);
             Assert.Equal("Taken", shell.Stored.MM_SCREEN_GROUP.Single().NAME);
+        }
+
+        [Fact]
+        public void BackFromTemplatesTheEditorKeepsAnActiveChoiceElseWarnsAndTakesTheDefault()
+        {
+            Shell shell = new Shell();
+            MassSchedulingFilterGroups data = shell.BackEnd.GetFilterGroupsByType(1);
+            data.MM_SCREEN_GRP_TEMPLATE.Rows.Add(null, "Men by city", DBNull.Value, Filter, "N", "Y", 1);
+            decimal menKey = shell.BackEnd.UpdateMassSchedulingScreenGroupTemplates(data);
+            Func<EditScreeningGroup, object> chosen = form => User.Named<ComboBox>(form, "cbScreeningGroupTemplate").SelectedValue;
+
+            OpenGroup(shell, DisplayState.Add, -1,
+                User.On<EditScreeningGroup>(form =>
+                {
+                    User.Named<ComboBox>(form, "cbScreeningGroupTemplate").SelectedValue = menKey;
+                    User.Named<Button>(form, "btnOpenTemplates").PerformClick();
+                }),
+                User.Click("Screening Group Filter Templates", "&Close"),
+                User.On<EditScreeningGroup>(form =>
+                {
+                    Assert.Equal(menKey, chosen(form));
+                    User.Named<Button>(form, "btnOpenTemplates").PerformClick();
+                }),
+                User.On<FilterTemplatesView>(form =>
+                {
+                    UltraGrid grid = User.Named<UltraGrid>(form, "ugFilterTemplates");
+                    grid.ActiveRow = grid.DisplayLayout.Bands[0].GetRowEnumerator(GridRowType.DataRow).Single(row => (string)row.Cells["NAME"].Value == "Men by city");
+                    User.Button(form, "&Edit").PerformClick();
+                }),
+                User.On<EditFilterTemplate>(form =>
+                {
+                    User.Named<CheckBox>(form, "checkBoxActive").Checked = false;
+                    User.Named<Button>(form, "btnSave").PerformClick();
+                }),
+                User.Click("Screening Group Filter Templates", "&Close"),
+                User.Answer("no longer active", "OK"),
+                User.On<EditScreeningGroup>(form =>
+                {
+                    Assert.Equal(1m, chosen(form));
+                    User.Named<Button>(form, "btnClose").PerformClick();
+                }));
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using FiltersBackEnd;
 using Microsoft.Practices.CompositeUI;
@@ -83,20 +84,40 @@ namespace Filters.Tests
         public static void Run(Action call, params Step[] steps)
         {
             Queue<Step> pending = new Queue<Step>(steps);
+            Exception failure = null;
             using (Timer timer = new Timer { Interval = 50 })
             {
                 timer.Tick += (sender, e) =>
                 {
                     Form top = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Visible);
-                    if (top != null && pending.Count > 0 && pending.Peek().Matches(top))
+                    if (failure != null)
+                    {
+                        // A step failed: close the windows so that the call returns.
+                        top?.Close();
+                    }
+                    else if (top != null && pending.Count > 0 && pending.Peek().Matches(top))
                     {
                         // Acted on after the tick returns, so a window the act opens gets ticks too.
                         Step step = pending.Dequeue();
-                        top.BeginInvoke(new Action(() => step.Act(top)));
+                        top.BeginInvoke(new Action(() =>
+                        {
+                            try
+                            {
+                                step.Act(top);
+                            }
+                            catch (Exception ex)
+                            {
+                                failure = ex;
+                            }
+                        }));
                     }
                 };
                 timer.Start();
                 call();
+            }
+            if (failure != null)
+            {
+                ExceptionDispatchInfo.Capture(failure).Throw();
             }
             Assert.Empty(pending);
         }
