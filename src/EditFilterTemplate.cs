@@ -273,7 +273,7 @@ namespace Qualerex.MassScheduling.Filters
             tempList = Presenter.ActiveMasterFilters(TemplateDataRow);
             
             // The placeholder row with key -1 is always first, so the "no master filter" entry
-            // sits at index 0 and matches the -1 that ClearControls selects.
+            // sits at index 0 and is selected once the list is bound.
             tempList.Insert(0, NullFilterRow);
             masterFiltersBindingSource.DataSource = tempList;
             comboBoxMasterFilters.DisplayMember = Presenter.MasterFilters.NAMEColumn.ColumnName;
@@ -282,6 +282,7 @@ namespace Qualerex.MassScheduling.Filters
             // right columns the first time it is bound.
             comboBoxMasterFilters.DataSource = masterFiltersBindingSource;
             comboBoxMasterFilters.DropDownStyle = ComboBoxStyle.DropDownList;
+            comboBoxMasterFilters.SelectedIndex = 0;
         }
 
         // Set the language for all controls

@@ -59,6 +59,30 @@ namespace Filters.Tests
         }
 
         [Fact]
+        public void SecondAddWithNoMasterFilterPickedStoresTheTemplateWithNone()
+        {
+            Shell shell = new Shell();
+            User.Run(() => shell.Execute("OpenScreeningGroupTemplatesCommand", EventArgs.Empty),
+                User.Click("Screening Group Filter Templates", "&Add"),
+                User.Click("Add Screening Group Template", "Close"),
+                User.Click("Screening Group Filter Templates", "&Add"),
+                User.On<EditFilterTemplate>(form =>
+                {
+                    User.Named<TextBox>(form, "nameTextBox").Text = "Everyone by city";
+                    User.Named<Button>(form, "btnAddField").PerformClick();
+                }),
+                User.On<SelectFilterFields>(form =>
+                {
+                    User.Named<ListBox>(form, "fieldsListBox").SetSelected(0, true);
+                    User.Named<Button>(form, "okButton").PerformClick();
+                }),
+                User.On<EditFilterTemplate>(form => User.Named<Button>(form, "btnSave").PerformClick()),
+                User.Click("Screening Group Filter Templates", "&Close"));
+
+            Assert.True(shell.Stored.MM_SCREEN_GRP_TEMPLATE.Single(template => template.NAME == "Everyone by city").IsNull("MM_MASTER_FILTER_KEY"));
+        }
+
+        [Fact]
         public void FirstTemplateOfATypeIsDefaultAndTheDefaultMovesOnlyWhenConfirmed()
         {
             FilterTemplatesPresenter presenter = Presenter(new Shell(2));

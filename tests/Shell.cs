@@ -92,8 +92,8 @@ namespace Filters.Tests
                     Form top = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Visible);
                     if (failure != null)
                     {
-                        // A step failed: close the windows so that the call returns.
-                        top?.Close();
+                        // A step failed: hide the windows so that the call returns, even where closing one throws.
+                        top?.Hide();
                     }
                     else if (top != null && pending.Count > 0 && pending.Peek().Matches(top))
                     {
