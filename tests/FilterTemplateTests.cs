@@ -30,26 +30,37 @@ namespace Filters.Tests
             return presenter.FilterTemplates.Single(template => template.NAME == name);
         }
 
-        [Fact]
-        public void TemplateAddedWithTwoFieldsIsStoredWithBoth()
+        /// <summary>Opens the templates window as the module does, takes the steps before, then adds a template with the fields at those places in the list and saves it.</summary>
+        private static void AddTemplate(Shell shell, string name, int[] fieldIndexes, params User.Step[] before)
         {
-            Shell shell = new Shell();
-            User.Run(() => shell.Execute("OpenScreeningGroupTemplatesCommand", EventArgs.Empty),
+            User.Step[] add =
+            {
                 User.Click("Screening Group Filter Templates", "&Add"),
                 User.On<EditFilterTemplate>(form =>
                 {
-                    User.Named<TextBox>(form, "nameTextBox").Text = "Insured by postal code";
+                    User.Named<TextBox>(form, "nameTextBox").Text = name;
                     User.Named<Button>(form, "btnAddField").PerformClick();
                 }),
                 User.On<SelectFilterFields>(form =>
                 {
                     ListBox fields = User.Named<ListBox>(form, "fieldsListBox");
-                    fields.SetSelected(2, true);
-                    fields.SetSelected(3, true);
+                    foreach (int index in fieldIndexes)
+                    {
+                        fields.SetSelected(index, true);
+                    }
                     User.Named<Button>(form, "okButton").PerformClick();
                 }),
                 User.On<EditFilterTemplate>(form => User.Named<Button>(form, "btnSave").PerformClick()),
-                User.Click("Screening Group Filter Templates", "&Close"));
+                User.Click("Screening Group Filter Templates", "&Close"),
+            };
+            User.Run(() => shell.Execute("OpenScreeningGroupTemplatesCommand", EventArgs.Empty), before.Concat(add).ToArray());
+        }
+
+        [Fact]
+        public void TemplateAddedWithTwoFieldsIsStoredWithBoth()
+        {
+            Shell shell = new Shell();
+            AddTemplate(shell, "Insured by postal code", new[] { 2, 3 });
 
             MassSchedulingFilterGroups.MM_SCREEN_GRP_TEMPLATERow stored = shell.Stored.MM_SCREEN_GRP_TEMPLATE.Single(template => template.NAME == "Insured by postal code");
             Assert.Contains("DataField=\"POSTAL_CODE\"", stored.PARAMETERS);
@@ -62,22 +73,9 @@ namespace Filters.Tests
         public void SecondAddWithNoMasterFilterPickedStoresTheTemplateWithNone()
         {
             Shell shell = new Shell();
-            User.Run(() => shell.Execute("OpenScreeningGroupTemplatesCommand", EventArgs.Empty),
+            AddTemplate(shell, "Everyone by city", new[] { 0 },
                 User.Click("Screening Group Filter Templates", "&Add"),
-                User.Click("Add Screening Group Template", "Close"),
-                User.Click("Screening Group Filter Templates", "&Add"),
-                User.On<EditFilterTemplate>(form =>
-                {
-                    User.Named<TextBox>(form, "nameTextBox").Text = "Everyone by city";
-                    User.Named<Button>(form, "btnAddField").PerformClick();
-                }),
-                User.On<SelectFilterFields>(form =>
-                {
-                    User.Named<ListBox>(form, "fieldsListBox").SetSelected(0, true);
-                    User.Named<Button>(form, "okButton").PerformClick();
-                }),
-                User.On<EditFilterTemplate>(form => User.Named<Button>(form, "btnSave").PerformClick()),
-                User.Click("Screening Group Filter Templates", "&Close"));
+                User.Click("Add Screening Group Template", "Close"));
 
             Assert.True(shell.Stored.MM_SCREEN_GRP_TEMPLATE.Single(template => template.NAME == "Everyone by city").IsNull("MM_MASTER_FILTER_KEY"));
         }
