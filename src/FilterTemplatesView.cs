@@ -227,9 +227,11 @@ namespace Qualerex.MassScheduling.Filters
         {
             if (FiltersWorkItem.Logger.IsDebugEnabled) FiltersWorkItem.Logger.Debug(string.Format("FilterTemplatesView FormClosing"));
             // Closing only hides the form, so the same instance and its grid state can be shown
-            // again. The close is not cancelled: Mono enables the caller's forms again only once
-            // a dialog has closed.
+            // again. A modal close is not cancelled: Mono enables the caller's forms again only
+            // once a dialog has closed. A close of the form shown without ShowDialog is cancelled,
+            // or it would dispose the form.
             Hide();
+            e.Cancel = !Modal;
         }
 
         #endregion Form handling
@@ -632,6 +634,7 @@ namespace Qualerex.MassScheduling.Filters
             this.Name = "FilterTemplatesView";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Screening Group Filter Templates";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FilterTemplatesView_FormClosing);
             this.Load += new System.EventHandler(this.FilterTemplatesView_Load);
             ((System.ComponentModel.ISupportInitialize)(this.ugFilterTemplates)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.filterTemplatesBindingSource)).EndInit();

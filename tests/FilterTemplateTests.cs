@@ -81,6 +81,16 @@ namespace Filters.Tests
         }
 
         [Fact]
+        public void TemplatesWindowShownWithoutShowDialogIsOnlyHiddenWhenClosed()
+        {
+            FilterTemplatesView view = new Shell().Root.Items.AddNew<FilterTemplatesView>(FiltersWorkItem.FilterTemplatesFormName);
+            view.Show();
+            view.Close();
+            Assert.False(view.IsDisposed);
+            Assert.False(view.Visible);
+        }
+
+        [Fact]
         public void FirstTemplateOfATypeIsDefaultAndTheDefaultMovesOnlyWhenConfirmed()
         {
             FilterTemplatesPresenter presenter = Presenter(new Shell(2));
