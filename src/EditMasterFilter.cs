@@ -108,7 +108,9 @@ namespace Qualerex.MassScheduling.Filters
             btnClose.DialogResult = DialogResult.Cancel;
 
             this.labelMessage.Visible = false;
-            MasterFilterRow = dr;
+            // No row while the values load, so loading an inactive filter's flag is not taken for
+            // the user unchecking it; the row is set once they are loaded.
+            MasterFilterRow = null;
             this.richTextBoxSql.Enabled = true;
             errorProvider.Clear();
 
@@ -144,6 +146,7 @@ namespace Qualerex.MassScheduling.Filters
                     this.labelMessage.Visible = true;
                 }
             }
+            MasterFilterRow = dr;
         }
 
         private decimal SaveMasterFilter()

@@ -44,6 +44,26 @@ namespace Filters.Tests
         }
 
         [Fact]
+        public void InactiveUsedFilterOpensInactiveWithNoDeactivationAsked()
+        {
+            MassSchedulingFilterGroups data = shell.BackEnd.GetFilterGroupTemplates();
+            data.MM_MASTER_FILTER[0].ACTIVE = "N";
+            shell.BackEnd.UpdateMassSchedulingMasterFilters(data);
+            User.Run(() => shell.Execute("OpenMasterFiltersCommand", EventArgs.Empty),
+                User.Click("Master Filters", "&Edit"),
+                new User.Step
+                {
+                    Matches = form => !(form is MasterFiltersView),
+                    Act = form =>
+                    {
+                        Assert.False(User.Named<CheckBox>(Assert.IsType<EditMasterFilter>(form), "checkBoxActive").Checked);
+                        User.Named<Button>(form, "btnClose").PerformClick();
+                    },
+                },
+                User.Click("Master Filters", "&Close"));
+        }
+
+        [Fact]
         public void FilterNameExistIgnoresCaseAndTheEditedRow()
         {
             Assert.True(presenter.FilterNameExist("AGE 50 TO 74", null));
