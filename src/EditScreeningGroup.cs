@@ -232,8 +232,9 @@ namespace Qualerex.MassScheduling.Filters
 
                 // Seeding the last choice with the default lets the handler skip a rebuild when
                 // the default is picked again. isFirstTemplateChange still forces the first
-                // rebuild.
-                lastTemplatedChoosed = defaultTemplate;
+                // rebuild. A choice kept from before a reload stays the last choice, so replacing
+                // it rebuilds the panels.
+                if (oldTemplate == -1) lastTemplatedChoosed = defaultTemplate;
 
                 if (FiltersWorkItem.Logger.IsDebugEnabled) FiltersWorkItem.Logger.Debug(string.Format("Default Template is: {0}", defaultTemplate.ToString()));
                 // -1 means there is no default template. The combo then stays disabled, and saving

@@ -145,6 +145,7 @@ namespace Filters.Tests
                 User.On<EditScreeningGroup>(form =>
                 {
                     Assert.Equal(1m, chosen(form));
+                    Assert.Equal("", FieldBox(form, "CITY").Text);
                     User.Named<Button>(form, "btnClose").PerformClick();
                 }));
         }
