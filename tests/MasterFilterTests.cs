@@ -51,15 +51,11 @@ namespace Filters.Tests
             shell.BackEnd.UpdateMassSchedulingMasterFilters(data);
             User.Run(() => shell.Execute("OpenMasterFiltersCommand", EventArgs.Empty),
                 User.Click("Master Filters", "&Edit"),
-                new User.Step
+                User.On<EditMasterFilter>(form =>
                 {
-                    Matches = form => !(form is MasterFiltersView),
-                    Act = form =>
-                    {
-                        Assert.False(User.Named<CheckBox>(Assert.IsType<EditMasterFilter>(form), "checkBoxActive").Checked);
-                        User.Named<Button>(form, "btnClose").PerformClick();
-                    },
-                },
+                    Assert.False(User.Named<CheckBox>(form, "checkBoxActive").Checked);
+                    User.Named<Button>(form, "btnClose").PerformClick();
+                }),
                 User.Click("Master Filters", "&Close"));
         }
 

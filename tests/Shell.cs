@@ -85,11 +85,17 @@ namespace Filters.Tests
         {
             Queue<Step> pending = new Queue<Step>(steps);
             Exception failure = null;
+            DateTime deadline = DateTime.Now.AddSeconds(30);
             using (Timer timer = new Timer { Interval = 50 })
             {
                 timer.Tick += (sender, e) =>
                 {
                     Form top = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Visible);
+                    if (failure == null && DateTime.Now > deadline)
+                    {
+                        // A window that no step matches fails the call instead of leaving it open.
+                        failure = new TimeoutException("No step acted on the window \"" + top?.Text + "\"");
+                    }
                     if (failure != null)
                     {
                         // A step failed: hide the windows so that the call returns, even where closing one throws.
