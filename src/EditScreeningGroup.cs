@@ -507,7 +507,7 @@ namespace Qualerex.MassScheduling.Filters
                                     MessageBoxCS.Show("There was an error creating the screening group. Please contact administrator.");
                                 }
                                 else
-                                if (patientsCount > 0 && patientsCount < presenter.MaxGroupSize)
+                                if (patientsCount > 0 && patientsCount <= presenter.MaxGroupSize)
                                 {
                                     //Check with user if he is ok with the patient count returned.
                                     bool excludeDuplicates = false;

@@ -83,7 +83,7 @@ namespace Filters.Tests
         {
             Shell shell = new Shell(2);
             MassSchedulingFilterGroups data = shell.BackEnd.GetFilterGroupsByType(2);
-            data.MM_SCREEN_GRP_TEMPLATE.Rows.Add(null, "Everyone", DBNull.Value, "<FilterFields><FilterField DataField=\"GENDER\" Caption=\"Gender\" Required=\"true\"></FilterField></FilterFields>", "Y", "Y", 2);
+            data.MM_SCREEN_GRP_TEMPLATE.Rows.Add(null, "Everyone", DBNull.Value, "<FilterFields><FilterField DataField=\"GENDER\" Caption=\"Gender\" Required=\"true\"></FilterField><FilterField DataField=\"CITY\" Caption=\"City\" Required=\"false\"></FilterField></FilterFields>", "Y", "Y", 2);
             shell.BackEnd.UpdateMassSchedulingScreenGroupTemplates(data);
             data.MM_SCREEN_GROUP.Rows.Add(null, 2, "Taken", DBNull.Value, DBNull.Value, 1, DBNull.Value, "<FilterFields/>", DateTime.Now, 1, "Y");
             shell.BackEnd.UpdateMassSchedulingFiltersData(data, "UpdateMMScreenGroupTable");
@@ -102,6 +102,12 @@ namespace Filters.Tests
                 create("Bowel group", "X"), User.Answer("yielded no results", "OK"),
                 create("Bowel group", "F"), User.Answer("exceeds the maximum screening group size", "OK"),
                 create("Bowel group", "M"), User.Answer("includes 2 patients", "No"),
+                User.On<EditScreeningGroup>(form =>
+                {
+                    FieldBox(form, "CITY").Text = "Riverton";
+                    create("Bowel group", "F").Act(form);
+                }),
+                User.Answer("includes 3 patients", "No"),
                 User.Click("Create New Screening Group", "Close"));
 
             Assert.False(args.GroupUpdated);
