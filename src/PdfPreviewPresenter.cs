@@ -69,11 +69,10 @@ namespace Qualerex.MassScheduling.Filters
         public string GetPDFPath()
         {
            
-            // Fetches the archive rows for this SPS; a failure in this call happens outside the
-            // try and is not caught here.
-            DocumentArchive DA = ((ServiceWse)RISDataStore.getInstance()).getMassSchedulingDocumentBySps(m_sps);
             try
             {
+                // Fetches the archive rows for this SPS; a failure here is caught below too.
+                DocumentArchive DA = ((ServiceWse)RISDataStore.getInstance()).getMassSchedulingDocumentBySps(m_sps);
                 if (DA.DOCUMENT_ARCHIVE.Count > 0)
                 {
                     // The filter is true for every row with a non-null key, so this only orders
