@@ -26,6 +26,7 @@ namespace Qualerex.MassScheduling.Filters
             else
             {
                 this.WorkItem.Items.Remove(editScreeningGroup);
+                editScreeningGroup.Dispose();
                 editScreeningGroup = this.WorkItem.Items.AddNew<EditScreeningGroup>(FiltersWorkItem.ScreenGroupFormName);
             }
             editScreeningGroup.InitData(groupEventArgs);
@@ -47,6 +48,7 @@ namespace Qualerex.MassScheduling.Filters
             else
             {
                 this.WorkItem.Items.Remove(pdfPreview);
+                pdfPreview.Dispose();
                 pdfPreview = this.WorkItem.Items.AddNew<PdfPreview>(FiltersWorkItem.PdfPreviewFormName);
             }
             pdfPreview.InitData(pdfEventArgs);
