@@ -459,7 +459,7 @@ namespace Qualerex.MassScheduling.Filters
         public void UserNotification(string text, string title)
         {
             if (FiltersWorkItem.Logger.IsDebugEnabled)
-                FiltersWorkItem.Logger.Debug(string.Format("EditFilterTemplate UserNotification: " + text));
+                FiltersWorkItem.Logger.Debug(string.Format("EditFilterTemplate UserNotification: {0}", text));
 
             MessageBoxCS.Show(text, title, true);
         }
@@ -467,7 +467,7 @@ namespace Qualerex.MassScheduling.Filters
         public bool UserYesNoQuestion(string text, string title)
         {
             if (FiltersWorkItem.Logger.IsDebugEnabled)
-                FiltersWorkItem.Logger.Debug(string.Format("EditFilterTemplate UserYesNoQuestion: " + text));
+                FiltersWorkItem.Logger.Debug(string.Format("EditFilterTemplate UserYesNoQuestion: {0}", text));
             DialogResult returnResult = MessageBoxCS.Show(text, title, MessageBoxButtons.YesNo);
 
             return returnResult == System.Windows.Forms.DialogResult.Yes;

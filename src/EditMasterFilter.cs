@@ -236,7 +236,7 @@ namespace Qualerex.MassScheduling.Filters
         public void UserNotification(String text, String title)
         {
             if (FiltersWorkItem.Logger.IsDebugEnabled)
-                FiltersWorkItem.Logger.Debug(string.Format("EditMasterFilter_UserNotification: " + text));
+                FiltersWorkItem.Logger.Debug(string.Format("EditMasterFilter_UserNotification: {0}", text));
 
             // The two-argument overload always asks for the text to be localized.
             UserNotification(text, title, true);
@@ -250,7 +250,7 @@ namespace Qualerex.MassScheduling.Filters
         public bool UserYesNoQuestion(String text, String title)
         {
             if (FiltersWorkItem.Logger.IsDebugEnabled)
-                FiltersWorkItem.Logger.Debug(string.Format("EditMasterFilter_UserYesNoQuestion : " + text));
+                FiltersWorkItem.Logger.Debug(string.Format("EditMasterFilter_UserYesNoQuestion : {0}", text));
 
             DialogResult boxResult = MessageBoxCS.Show(text, title, MessageBoxButtons.YesNo);
 
@@ -260,7 +260,7 @@ namespace Qualerex.MassScheduling.Filters
         public void ShowException(System.Exception ex, string caption, string text)
         {
             if (FiltersWorkItem.Logger.IsDebugEnabled)
-                FiltersWorkItem.Logger.Debug(string.Format("EditMasterFilter ShowException: " + text));
+                FiltersWorkItem.Logger.Debug(string.Format("EditMasterFilter ShowException: {0}", text));
 
             MessageBoxCS.ShowException(null, ex, caption, text);
         }
