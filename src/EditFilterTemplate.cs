@@ -351,6 +351,7 @@ namespace Qualerex.MassScheduling.Filters
             {
                 //Show a messagebox to tell the user that there are no Filter Fields to select
                 MessageBoxCS.Show("There are no filter fields to select from. Please check the Mass Scheduling configuration");
+                selectFilterFieldDialog.Dispose();
                 return;
             }
 
@@ -382,6 +383,7 @@ namespace Qualerex.MassScheduling.Filters
                     MessageBoxCS.Show(failureText, "Warning", true);
                 }
             }
+            selectFilterFieldDialog.Dispose();
 
             btnSave.Enabled = CanSave();
         }
