@@ -275,7 +275,7 @@ namespace Qualerex.MassScheduling.Filters
         {
             // Leading and trailing whitespace is dropped only for validation; the saved SQL is the
             // text as typed.
-            this.presenter.ValidataSql(this.richTextBoxSql.Text.Trim());
+            this.presenter.ValidateSql(this.richTextBoxSql.Text.Trim());
         }
 
         /// <summary>

@@ -163,7 +163,7 @@ namespace Qualerex.MassScheduling.Filters
                 cbScreeningGroupRoundNumber.SelectedValue = defaultRoundNumber;
             }
 
-            PopoulateFilterTemplates();
+            PopulateFilterTemplates();
 
         }
 
@@ -193,14 +193,14 @@ namespace Qualerex.MassScheduling.Filters
                 if (FiltersWorkItem.Logger.IsDebugEnabled) FiltersWorkItem.Logger.Debug(string.Format("Extra Field is: {0}", presenter.SelectedGroupRow.EXTRA_FIELD.ToString()));
             }
 
-            PopoulateFilterTemplates();
+            PopulateFilterTemplates();
 
-            // Set after PopoulateFilterTemplates, which does not touch this string outside Add
+            // Set after PopulateFilterTemplates, which does not touch this string outside Add
             // mode. EnableDisableControls later loads it into the filter panels.
             filterFieldContentString = presenter.SelectedGroupRow.PARAMETER_VALUES;
         }
 
-        private void PopoulateFilterTemplates()
+        private void PopulateFilterTemplates()
         {
             // Detached while the data source and selection are reset, so binding does not fire the
             // handler. Where a reload is wanted it is called directly, and the handler is attached
@@ -434,7 +434,7 @@ namespace Qualerex.MassScheduling.Filters
                 // Rebinds the templates after the user may have added or deactivated some. The
                 // current choice is kept while it is still active, and otherwise the default is
                 // applied with a warning.
-                PopoulateFilterTemplates();
+                PopulateFilterTemplates();
                 if (selectValue != null)
                 {
                     cbScreeningGroupRoundNumber.SelectedValue = selectValue;
@@ -704,16 +704,16 @@ namespace Qualerex.MassScheduling.Filters
 
                         // Captions and results are matched by index, so both arrays must stay the
                         // same length and in the same order.
-                        string[] correctButtonsTexts = new string[1 + 1 + 1];
-                        correctButtonsTexts[0] = "Yes, include duplicates";
-                        correctButtonsTexts[1] = "Yes, exclude duplicates";
-                        correctButtonsTexts[2] = "No";
+                        string[] buttonsTexts = new string[1 + 1 + 1];
+                        buttonsTexts[0] = "Yes, include duplicates";
+                        buttonsTexts[1] = "Yes, exclude duplicates";
+                        buttonsTexts[2] = "No";
                         string[] resultsOfButtons = new string[1 + 1 + 1];
                         resultsOfButtons[0] = "Include Duplicates"; // result when "Yes, include duplicates" is pressed
                         resultsOfButtons[1] = "Exclude Duplicates"; // result when "Yes, exclude duplicates" is pressed
                         resultsOfButtons[2] = "No"; // result when "No" is pressed
 
-                        string answer = UserNotification(messageTitle, message, correctButtonsTexts, resultsOfButtons);
+                        string answer = UserNotification(messageTitle, message, buttonsTexts, resultsOfButtons);
 
                         if (answer == "Include Duplicates")
                         {
@@ -746,11 +746,11 @@ namespace Qualerex.MassScheduling.Filters
         {
             // -1 is stored as the round key when no round is selected, for example when rounds are
             // not used.
-            decimal roundRoundKey = cbScreeningGroupRoundNumber.SelectedValue != null ? (decimal)cbScreeningGroupRoundNumber.SelectedValue : -1;
+            decimal roundKey = cbScreeningGroupRoundNumber.SelectedValue != null ? (decimal)cbScreeningGroupRoundNumber.SelectedValue : -1;
             string parameterValues = GetParameterValues();
 
             return presenter.UpdateScreenGroup(txtScreeningGroupName.Text,
-                txtScreeningGroupDescription.Text, roundRoundKey, (decimal)cbScreeningGroupTemplate.SelectedValue, txtExtraField.Text, parameterValues, UserContext.getInstance().userPersonKey);
+                txtScreeningGroupDescription.Text, roundKey, (decimal)cbScreeningGroupTemplate.SelectedValue, txtExtraField.Text, parameterValues, UserContext.getInstance().userPersonKey);
 
         }
 

@@ -339,7 +339,7 @@ namespace Qualerex.MassScheduling.Filters
         /// Rows without a screening group type get type key 2, and parameter XML is replaced only
         /// when the fix returns a non-empty string.
         /// </summary>
-        public void UpgradeTempaltes()
+        public void UpgradeTemplates()
         {
             MassSchedulingFilterGroups dataSet = dataService.GetFilterGroupsByType(this.ScreeningGroupTypeKey);
 

@@ -128,16 +128,16 @@ namespace Qualerex.MassScheduling.Filters
             }
             // The grid must be filled before EnableButtons, because the button state depends on
             // the active row the fill sets.
-            PopulateFilterTempalteList();
+            PopulateFilterTemplateList();
             EnableButtons();
         }
 
         /// <summary>
         /// Fill the filter templates grid
         /// </summary>
-        private void PopulateFilterTempalteList()
+        private void PopulateFilterTemplateList()
         {
-            if (FiltersWorkItem.Logger.IsDebugEnabled) FiltersWorkItem.Logger.Debug("FilterTemplatesView PopulateFilterTempalteList");
+            if (FiltersWorkItem.Logger.IsDebugEnabled) FiltersWorkItem.Logger.Debug("FilterTemplatesView PopulateFilterTemplateList");
             // The presenter reloads its data set first, so the binding below always points at
             // freshly fetched templates.
             Presenter.GetDataSet();
@@ -266,7 +266,7 @@ namespace Qualerex.MassScheduling.Filters
             {
                 // The list is reloaded only when the dialog returns OK, so a cancel leaves the
                 // grid as it was.
-                PopulateFilterTempalteList();
+                PopulateFilterTemplateList();
             }
             // set editted template key to default
             EditTemplateForm.EditedTemplateKey = -1;
@@ -306,7 +306,7 @@ namespace Qualerex.MassScheduling.Filters
             EditTemplateForm.Presenter.ScreeningGroupTypeRow = Presenter.ScreeningGroupTypeRow;
             if (EditTemplateForm.ShowDialog() == DialogResult.OK)
             {
-                PopulateFilterTempalteList();
+                PopulateFilterTemplateList();
             }
             // Resetting always, whatever the dialog returned, keeps a cancelled edit from steering
             // the next reload.
@@ -325,7 +325,7 @@ namespace Qualerex.MassScheduling.Filters
             // The grid is reloaded only when the presenter reports a completed delete.
             if (presenter.DeleteFilterTemplate(templateRow))
             {
-                PopulateFilterTempalteList();
+                PopulateFilterTemplateList();
             }
         }
 
@@ -397,7 +397,7 @@ namespace Qualerex.MassScheduling.Filters
         private void upgradeBtn_Click(object sender, EventArgs e)
         {
             // The button calling this is hidden in the designer and shown nowhere in this view.
-            Presenter.UpgradeTempaltes();
+            Presenter.UpgradeTemplates();
         }
 
         /// <summary>

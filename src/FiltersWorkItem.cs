@@ -38,10 +38,10 @@ namespace Qualerex.MassScheduling.Filters
             // the root level.
             RootWorkItem.Items.AddNew<GroupActionController>();
 
-            EditScreeningGroup sceeningFrom = Items.AddNew<EditScreeningGroup>(FiltersWorkItem.ScreenGroupFormName);
+            EditScreeningGroup screeningForm = Items.AddNew<EditScreeningGroup>(FiltersWorkItem.ScreenGroupFormName);
             // Hand this work item's group type key to the view's presenter so both work on the
             // same screening group type.
-            sceeningFrom.Presenter.ScreeningGroupTypeKey = ScreeningGroupTypeKey;
+            screeningForm.Presenter.ScreeningGroupTypeKey = ScreeningGroupTypeKey;
         }
     }
 

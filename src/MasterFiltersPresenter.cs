@@ -284,12 +284,12 @@ namespace Qualerex.MassScheduling.Filters
         }
 
         /// <summary>
-        /// Validata Sql clause
+        /// Validate Sql clause
         /// </summary>
-        public void ValidataSql(string whereClause)
+        public void ValidateSql(string whereClause)
         {
             if (FiltersWorkItem.Logger.IsDebugEnabled)
-                FiltersWorkItem.Logger.Debug(string.Format("MasterFiltersPresenter.ValidataSql(), whereClause = {0}", whereClause));
+                FiltersWorkItem.Logger.Debug(string.Format("MasterFiltersPresenter.ValidateSql(), whereClause = {0}", whereClause));
             var validationMessage = DataService.ValidateMasterFilterSql(whereClause);
             // Success is shown only when the service returns exactly an empty string.
             if (validationMessage == string.Empty)

@@ -91,7 +91,7 @@ namespace Qualerex.MassScheduling.Filters
                 {
                     // The window stays open when nothing was distributed, so the user can still
                     // act on it.
-                    if (distibuteDcoument(false))
+                    if (distributeDocument(false))
                     {
                         Close();
                     }
@@ -117,7 +117,7 @@ namespace Qualerex.MassScheduling.Filters
         }
         private void btnPrintCurrent_Click(object sender, EventArgs e)
         {
-            if (distibuteDcoument(false))
+            if (distributeDocument(false))
             {
                 Close();
             }
@@ -126,25 +126,25 @@ namespace Qualerex.MassScheduling.Filters
         /// Builds a single-document, non-batch request for the current SPS and returns whether it
         /// was distributed; reGenerate asks for a new document.
         /// </summary>
-        private bool distibuteDcoument(bool reGenerate)
+        private bool distributeDocument(bool reGenerate)
         {
-            DistributeMassCallInLettersEventArgs distibuteEvent = new DistributeMassCallInLettersEventArgs();
-            distibuteEvent.SGTypeKey = presenter.SGYTypeKey;
-            distibuteEvent.SPSIDs = new decimal[] { presenter.SPS };
-            distibuteEvent.isBatch = false;
-            distibuteEvent.showForm = true;
-            distibuteEvent.reGenerate = reGenerate;
+            DistributeMassCallInLettersEventArgs distributeEvent = new DistributeMassCallInLettersEventArgs();
+            distributeEvent.SGTypeKey = presenter.SGTypeKey;
+            distributeEvent.SPSIDs = new decimal[] { presenter.SPS };
+            distributeEvent.isBatch = false;
+            distributeEvent.showForm = true;
+            distributeEvent.reGenerate = reGenerate;
             // The command runs synchronously and writes its result back into the event args, which
             // are read on the next lines.
-            CustomCommandHelper.Execute(parentWorkItem.RootWorkItem.Commands["DistributeMassReportsCommand"], (EventArgs)distibuteEvent);
+            CustomCommandHelper.Execute(parentWorkItem.RootWorkItem.Commands["DistributeMassReportsCommand"], (EventArgs)distributeEvent);
 
             // The caller's event args carry the outcome back to whoever opened this dialog,
             // including any type key the command changed.
-            m_OpenPdfPreviewEventArgs.Distributed = distibuteEvent.Distributed;
-            m_OpenPdfPreviewEventArgs.SGTypeKey = distibuteEvent.SGTypeKey;
+            m_OpenPdfPreviewEventArgs.Distributed = distributeEvent.Distributed;
+            m_OpenPdfPreviewEventArgs.SGTypeKey = distributeEvent.SGTypeKey;
 
 
-            return distibuteEvent.Distributed;
+            return distributeEvent.Distributed;
         }
         #endregion
 
@@ -167,7 +167,7 @@ namespace Qualerex.MassScheduling.Filters
             {
 
                 // The dialog closes only when distribution reports success.
-                if (distibuteDcoument(true))
+                if (distributeDocument(true))
                 {
                     Close();
                 }

@@ -41,7 +41,7 @@ namespace Qualerex.MassScheduling.Filters
             get { return m_sps; }
         }
 
-        public decimal SGYTypeKey
+        public decimal SGTypeKey
         {
             get
             {

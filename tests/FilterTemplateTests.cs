@@ -180,7 +180,7 @@ namespace Filters.Tests
             shell.BackEnd.UpdateMassSchedulingFiltersData(data, "UpdateMMScreenGroupTable");
             string seedParameters = shell.Stored.MM_SCREEN_GRP_TEMPLATE.Single(template => template.NAME == "Women by city").PARAMETERS;
 
-            Presenter(shell).UpgradeTempaltes();
+            Presenter(shell).UpgradeTemplates();
 
             MassSchedulingFilterGroups upgraded = shell.BackEnd.GetFilterGroupsByType(2);
             MassSchedulingFilterGroups.MM_SCREEN_GRP_TEMPLATERow oldTemplate = upgraded.MM_SCREEN_GRP_TEMPLATE.Single();
