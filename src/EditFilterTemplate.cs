@@ -268,9 +268,7 @@ namespace Qualerex.MassScheduling.Filters
                 FiltersWorkItem.Logger.Debug(string.Format("EditFilterTemplate PopulateMasterFiltersCombo"));
 
             comboBoxMasterFilters.Text = string.Empty;
-            List<MM_MASTER_FILTERRow> tempList = null;
-
-            tempList = Presenter.ActiveMasterFilters(TemplateDataRow);
+            List<MM_MASTER_FILTERRow> tempList = Presenter.ActiveMasterFilters(TemplateDataRow);
             
             // The placeholder row with key -1 is always first, so the "no master filter" entry
             // sits at index 0 and is selected once the list is bound.
@@ -319,7 +317,7 @@ namespace Qualerex.MassScheduling.Filters
             }
 
             // this is a template that exists in the DB
-            nameTextBox.Text = TemplateDataRow.NAME.ToString();
+            nameTextBox.Text = TemplateDataRow.NAME;
             checkBoxActive.Checked = TemplateDataRow.ACTIVE == "Y";
             checkBoxSetasDefault.Checked = TemplateDataRow.DEFAULT_TEMPLATE == "Y";
             if (checkBoxSetasDefault.Checked)
@@ -481,9 +479,7 @@ namespace Qualerex.MassScheduling.Filters
 
         public ISmartPartInfo GetSmartPartInfo(Type smartPartInfoType)
         {
-            ISmartPartInfoProvider irr = this;
-            // The local variable above is not used. Smart part info comes from the designer's
-            // provider, whose one item is simpleInfo.
+            // Smart part info comes from the designer's provider, whose one item is simpleInfo.
             return infoProvider.GetSmartPartInfo(smartPartInfoType);
         }
 

@@ -227,8 +227,7 @@ namespace Qualerex.MassScheduling.Filters
             // string with the template's defaults.
             if (screenGroupDisplayState == DisplayState.Add)
             {
-                decimal defaultTemplate = -1;
-                defaultTemplate = presenter.GetDefaultTemplate();
+                decimal defaultTemplate = presenter.GetDefaultTemplate();
 
                 // Seeding the last choice with the default lets the handler skip a rebuild when
                 // the default is picked again. isFirstTemplateChange still forces the first
@@ -704,11 +703,11 @@ namespace Qualerex.MassScheduling.Filters
 
                         // Captions and results are matched by index, so both arrays must stay the
                         // same length and in the same order.
-                        string[] buttonsTexts = new string[1 + 1 + 1];
+                        string[] buttonsTexts = new string[3];
                         buttonsTexts[0] = "Yes, include duplicates";
                         buttonsTexts[1] = "Yes, exclude duplicates";
                         buttonsTexts[2] = "No";
-                        string[] resultsOfButtons = new string[1 + 1 + 1];
+                        string[] resultsOfButtons = new string[3];
                         resultsOfButtons[0] = "Include Duplicates"; // result when "Yes, include duplicates" is pressed
                         resultsOfButtons[1] = "Exclude Duplicates"; // result when "Yes, exclude duplicates" is pressed
                         resultsOfButtons[2] = "No"; // result when "No" is pressed

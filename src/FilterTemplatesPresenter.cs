@@ -30,8 +30,7 @@ namespace Qualerex.MassScheduling.Filters
         {
             get
             {
-                MassSchedulingFilterGroups dataSet = this.WorkItem.State["DataSet"] as MassSchedulingFilterGroups;
-                return dataSet;
+                return this.WorkItem.State["DataSet"] as MassSchedulingFilterGroups;
             }
         }
         public MassSchedulingFilterGroups.MM_MASTER_FILTERDataTable MasterFilters
@@ -121,7 +120,7 @@ namespace Qualerex.MassScheduling.Filters
                         // written by the same update call.
                         if (templateRow == null || templateRow.DEFAULT_TEMPLATE == "N")
                         {
-                            string colName = FilterTemplates.DEFAULT_TEMPLATEColumn.ColumnName.ToString();
+                            string colName = FilterTemplates.DEFAULT_TEMPLATEColumn.ColumnName;
                             MassSchedulingFilterGroups.MM_SCREEN_GRP_TEMPLATERow[] drs = FilterTemplates.Select(colName + "= 'Y'") as MassSchedulingFilterGroups.MM_SCREEN_GRP_TEMPLATERow[];
                             if (drs.Length > 0)
                             {
@@ -211,7 +210,7 @@ namespace Qualerex.MassScheduling.Filters
             EnumerableRowCollection<string> templateNames = null;
             if (editedRow != null)
             {
-                string keyColumnName = FilterTemplates.MM_SCREEN_GRP_TEMPLATE_KEYColumn.ColumnName.ToString();
+                string keyColumnName = FilterTemplates.MM_SCREEN_GRP_TEMPLATE_KEYColumn.ColumnName;
                 decimal templateKey = editedRow.MM_SCREEN_GRP_TEMPLATE_KEY;
                 templateNames = FilterTemplates.AsEnumerable().Where(dr => dr.Field<decimal>(keyColumnName) != templateKey)
                     .Select(dr => dr["NAME"].ToString().ToLower());
@@ -233,8 +232,8 @@ namespace Qualerex.MassScheduling.Filters
             if (FiltersWorkItem.Logger.IsDebugEnabled) FiltersWorkItem.Logger.Debug(string.Format("FilterTemplatesPresenter GetMasterFilterKey with id = {0}", editedTemplate == null ? -1 : editedTemplate.MM_SCREEN_GRP_TEMPLATE_KEY));
 
             List<MassSchedulingFilterGroups.MM_MASTER_FILTERRow> masterFilters = null;
-            string masterFilterKeyColumnName = this.MasterFilters.MM_MASTER_FILTER_KEYColumn.ColumnName.ToString();
-            string masterFilterActiveColumnName = MasterFilters.ACTIVEColumn.ColumnName.ToString();
+            string masterFilterKeyColumnName = this.MasterFilters.MM_MASTER_FILTER_KEYColumn.ColumnName;
+            string masterFilterActiveColumnName = MasterFilters.ACTIVEColumn.ColumnName;
 
             var mf = MasterFilters.AsEnumerable().Where(dr => dr.Field<string>(masterFilterActiveColumnName) == "Y").OrderBy(dr => dr.Field<string>("NAME"))
                 .Select(dr => dr as MassSchedulingFilterGroups.MM_MASTER_FILTERRow);
@@ -245,7 +244,7 @@ namespace Qualerex.MassScheduling.Filters
             {
                 if (editedTemplate["MM_MASTER_FILTER_KEY"] != DBNull.Value)
                 {
-                    decimal currentMasterFilterKey = (editedTemplate as MassSchedulingFilterGroups.MM_SCREEN_GRP_TEMPLATERow).MM_MASTER_FILTER_KEY;
+                    decimal currentMasterFilterKey = editedTemplate.MM_MASTER_FILTER_KEY;
                     var masterFilterKeys = mf.Select(mFilter => mFilter.MM_MASTER_FILTER_KEY);
                     if (!masterFilterKeys.ToList().Contains(currentMasterFilterKey))
                     {

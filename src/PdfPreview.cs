@@ -136,7 +136,7 @@ namespace Qualerex.MassScheduling.Filters
             distributeEvent.reGenerate = reGenerate;
             // The command runs synchronously and writes its result back into the event args, which
             // are read on the next lines.
-            CustomCommandHelper.Execute(parentWorkItem.RootWorkItem.Commands["DistributeMassReportsCommand"], (EventArgs)distributeEvent);
+            CustomCommandHelper.Execute(parentWorkItem.RootWorkItem.Commands["DistributeMassReportsCommand"], distributeEvent);
 
             // The caller's event args carry the outcome back to whoever opened this dialog,
             // including any type key the command changed.

@@ -49,7 +49,7 @@ namespace Qualerex.MassScheduling.Filters
         /// </summary>
         public IEnumerable<FilterField> SelectedFields
         {
-            get { return fieldsListBox.SelectedItems.Cast<FilterField>().Select(item => item); }
+            get { return fieldsListBox.SelectedItems.Cast<FilterField>(); }
         }
 
         private void SetToolTips()
