@@ -176,9 +176,10 @@ namespace Qualerex.MassScheduling.Filters
         private void btnEdit_Click(object sender, EventArgs e)
         {
             if (FiltersWorkItem.Logger.IsDebugEnabled) FiltersWorkItem.Logger.Debug("MasterFiltersView btnEdit_Click");
-            if (ActiveMasterFilterRow() != null)
+            MassSchedulingFilterGroups.MM_MASTER_FILTERRow row = ActiveMasterFilterRow();
+            if (row != null)
             {
-                EditMasterFilter(ActiveMasterFilterRow());
+                EditMasterFilter(row);
             }
         }
 
